@@ -6,11 +6,9 @@ namespace Dradarix.iPodConverter {
     public class iTunes {
 
         public void AddFile(string fileName) {
-            if (fileName == null) {
+            if (String.IsNullOrEmpty(fileName)) {
                 throw new ApplicationException("A filename was not passed to AddFile, unable to continue");
             }
-            // An empty or malformed name makes the FileInfo constructor throw ArgumentException,
-            // which reaches the caller unwrapped.
             FileInfo fi = new FileInfo(fileName);
             if (!fi.Exists) {
                 throw new ApplicationException("An error occurred, unable to add the file '" + fileName + "' does not exist");
@@ -19,9 +17,7 @@ namespace Dradarix.iPodConverter {
                 iTunesApp app = new iTunesAppClass();
                 app.LibraryPlaylist.AddFile(fileName);
             } catch (Exception ex) {
-                // Only the inner message is kept; the original exception and stack trace are not
-                // attached.
-                throw new ApplicationException("An error occurred, unable to add the file '" + fileName + "'.\nThe error was:\n\n" + ex.Message);
+                throw new ApplicationException("An error occurred, unable to add the file '" + fileName + "'.\nThe error was:\n\n" + ex.Message, ex);
             }
         }
 

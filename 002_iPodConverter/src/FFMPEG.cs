@@ -68,10 +68,11 @@ namespace iPodConverter
             // such as 320x240.
             procInfo.Arguments = "-i " + "\"" + EscapeArgument(inputFileName) + "\"" + " " + "-acodec libfaac -ab 128kb -vcodec mpeg4 -b 1200kb -mbd 2 -flags +4mv+trell -aic 2 -cmp 2 -subcmp 2 -s " + targetResolution + " -title " + "\"" + EscapeArgument(videoTitle) + "\"" + " " + "\"" + EscapeArgument(outputFileName) + "\"";
             
-            // The window is only hidden when output is turned off. Setting the property back to
-            // true later does not reset the WindowStyle.
+            // The window is only hidden when output is turned off.
             if (showFfmpegOutput == false)
                 procInfo.WindowStyle = ProcessWindowStyle.Hidden ;
+            else
+                procInfo.WindowStyle = ProcessWindowStyle.Normal;
 
             // Returns without waiting, so the encoder may still be running after this call. The
             // process handle is kept in ffmpegProcess.
